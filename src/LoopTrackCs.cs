@@ -156,7 +156,7 @@ public class LoopTrackCs : MonoBehaviour {
 			ChartoLoad = "TempleCastleRun3DChar";
 		}
 
-		playerObj = Instantiate (Resources.Load ("TempleCastleRun3DChar")) as GameObject;
+		playerObj = Instantiate (Resources.Load (ChartoLoad)) as GameObject;
 
 		Player = playerObj.transform;
 		Player.name = "Player";
@@ -378,8 +378,8 @@ public class LoopTrackCs : MonoBehaviour {
 				PlyerMStright.SharedInstance.anim.SetBool ("Die",false);
 				print ("saved me............");
 				mee.TryAgainGUI.gameObject.transform.position = new Vector3 (100, 0, 50);
-				PlyerMStright.totalKeysNSR -= 1;
-				PlayerPrefs.SetInt (GameEnums.keysNumber, PlyerMStright.totalKeysNSR);
+				PlyerMStright.totalKeysOBDAREN -= 1;
+				PlayerPrefs.SetInt (GameEnums.keysNumber, PlyerMStright.totalKeysOBDAREN);
 
 				PlyerMStright.mee.restoreCartPos ();
 				mee.saveMeGUI.SetActive (false);

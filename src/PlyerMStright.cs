@@ -394,6 +394,8 @@ public class PlyerMStright : MonoBehaviour {
 	
 	void Roll()
 	{
+		anim.SetBool("Roll",true);
+		StartCoroutine(SlideDown(0.9f));
 	}
 	
 	public void Fall()
@@ -447,6 +449,13 @@ public class PlyerMStright : MonoBehaviour {
 		Timer.countDownSeconds = 3;
 		Timer.guiTime = 0.0f;
 		Timer.restSeconds = 0.0f;
+		if(totalKeysOBDAREN > 0)
+		{
+			LoopTrackCs.mee.saveMeGUI.SetActive(true);
+			LoopTrackCs.mee.pauseButton.gameObject.SetActive(false);
+			Invoke("notClickedSaveMe",Timer.countDownSeconds);
+			return;
+		}
 		LoopTrackCs.mee.TryAgainGUI.gameObject.transform.position=new Vector3(0,0,50);
 		print("in level  fail pop up");
 		
