@@ -12,11 +12,6 @@ public class AutoFade : MonoBehaviour
 
 	public Color CurrentColor;
 
-	public static bool Fading
-	{
-		get { return Current != null; }
-	}
-
 	public static void LoadLevel(string level, float fadeOutTime, float fadeInTime, Color color)
 	{
 		if (Current != null)
