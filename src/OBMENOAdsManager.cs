@@ -58,8 +58,6 @@ public class OBMENOAdsManager : OBMENOReadXML
 		BribeviaDebug.Log ("Authenticating play game services");
 		
 		StartCoroutine(LoadXMLData());
-		
-		RequestAds();
 	}
 
 	
@@ -234,7 +232,8 @@ public class OBMENOAdsManager : OBMENOReadXML
 	
 	void RequestAds()
 	{
-		// Preloads an interstitial so displayInterstital has one to show; called once from Start.
+		// Preloads an interstitial so displayInterstital has one to show; called once by LoadXMLData
+		// when the settings are read.
 		AdMobAndroid.requestInterstital (AdIDs.Admob_ID);
 	}
 

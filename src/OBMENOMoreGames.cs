@@ -37,6 +37,7 @@ public class OBMENOMoreGames : MonoBehaviour {
 		{
 			jcl.CallStatic("showWebView", new string[]{MoreGamesURL, AdIDs.GamePackageName});
 		}
+		IsMoreGamesShowing = true;
 	}
 
 	public void ShowMoreGames() {

@@ -2,7 +2,8 @@
  * The ads manager's XML part. GetAdDetails puts the settings saved by an earlier run back into
  * AdIDs. LoadXMLData reads the settings XML from AdIDs.XML_Url, else Backup_XML_Url, else the
  * Resources file, takes the entry whose ID is AdIDs.Xml_ID, sets and saves each AdIDs setting the
- * entry holds, fills the ad data, and then loads AdIDs.NextLevel after NextLevelLoadTime.
+ * entry holds, fills the ad data, has an interstitial requested with the ad unit, and then loads
+ * AdIDs.NextLevel after NextLevelLoadTime.
  */
 using UnityEngine;
 using System.Collections;
@@ -127,6 +128,7 @@ public class OBMENOReadXML : OBMENOMoreGames
 			break;
 		}
 		PlayerPrefs.Save();
+		SendMessage("RequestAds");
 
 		yield return new WaitForSeconds(AdIDs.NextLevelLoadTime);
 		Application.LoadLevel(AdIDs.NextLevel);

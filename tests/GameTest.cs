@@ -39,7 +39,8 @@ public abstract class GameTest
 	protected static void NoScriptErrors() { Assert.Empty(Engine.Exceptions); }
 }
 
-// Serves one XML text on a loopback port.
+// Serves one XML text on a loopback port ({url} in it becomes its own URL), and a small PNG at any
+// path that ends in .png.
 public sealed class XmlServer : IDisposable
 {
 	readonly HttpListener listener = new HttpListener();
@@ -51,7 +52,7 @@ public sealed class XmlServer : IDisposable
 		Url = "http://127.0.0.1:" + port + "/ads.xml";
 		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		listener.Start();
-		byte[] body = Encoding.UTF8.GetBytes(xml);
+		byte[] body = Encoding.UTF8.GetBytes(xml.Replace("{url}", Url)), png = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "PlayButton.png"));
 		new Thread(() =>
 		{
 			try
@@ -59,7 +60,8 @@ public sealed class XmlServer : IDisposable
 				while (listener.IsListening)
 				{
 					HttpListenerContext context = listener.GetContext();
-					context.Response.OutputStream.Write(body, 0, body.Length);
+					byte[] data = context.Request.Url.AbsolutePath.EndsWith(".png") ? png : body;
+					context.Response.OutputStream.Write(data, 0, data.Length);
 					context.Response.Close();
 				}
 			}

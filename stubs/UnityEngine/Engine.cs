@@ -190,7 +190,6 @@ namespace UnityEngine
 					return;
 				}
 				r.wait = r.body.Current;
-				if (r.wait is WWW && ((WWW)r.wait).isDone) continue;
 				if (r.wait is WaitForSeconds) r.resumeAt = now + ((WaitForSeconds)r.wait).seconds;
 				return;
 			}
