@@ -18,7 +18,7 @@ public class MenuPage : MonoBehaviour {
 	public GUITexture playBtn;
 	public GUITexture Store;
 	public GUITexture Mg;
-	static bool showSettings=true ;
+	bool showSettings=true ;
 	public static int showedtimes=0;
 	AsyncOperation op;
 	// Use this for initialization
