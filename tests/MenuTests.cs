@@ -136,7 +136,7 @@ public class MenuTests : GameTest
 	public void Horse_selection_sets_first_run_prefs_shows_saved_coins_and_leads_on()
 	{
 		Load(Scenes.First);
-		Engine.Run(0.6f);
+		Engine.Run(1);
 		Load("HorseSelection");
 		Assert.NotNull(GameObject.Find("PopupAd(Clone)"));
 		Assert.Equal("0", PlayerPrefs.GetString(GameEnums.totalCoinsNSR));
@@ -372,7 +372,7 @@ public class MenuTests : GameTest
 		Engine.Run(0.6f);
 		Assert.Equal("SM3DLevel-1Change", Application.loadedLevelName);
 		Engine.Run(2);
-		Assert.False(AutoFade.Fading);
+		Assert.Null(AutoFade.Current);
 		Assert.Single(Engine.LoadedLevels);
 		NoScriptErrors();
 	}
