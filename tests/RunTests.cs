@@ -13,7 +13,7 @@ public class RunTests : GameTest
 	Animator A { get { return P.anim; } }
 	float Z { get { return rider.transform.position.z; } }
 
-	static void Ads() { Load(Scenes.First); Engine.Run(0.6f); AdIDs.AdDelayTime = 0; }
+	static void Ads() { Load(Scenes.First); Engine.Run(1); AdIDs.AdDelayTime = 0; }
 
 	void Play(bool first = false)
 	{
