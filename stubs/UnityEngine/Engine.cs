@@ -32,7 +32,7 @@ namespace UnityEngine
 		public static readonly List<string> LoadedLevels = new List<string>();
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
-		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
+		internal static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 
 		internal class Invocation { public MonoBehaviour owner; public string method; public double due; public float rate; }
 		internal class Routine

@@ -14,20 +14,15 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float deltaTime { get; internal set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedDeltaTime = 0.02f;
 		public static float time { get { return (float)Engine.now; } }
-		public static int frameCount { get { return Engine.frame; } }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, UpArrow, DownArrow, LeftArrow, RightArrow }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { None, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
 
 	public struct Touch
 	{
 		public Vector2 position;
-		public TouchPhase phase;
-		public int fingerId;
-		public Touch(Vector2 position) { this.position = position; phase = TouchPhase.Began; fingerId = 0; }
+		public Touch(Vector2 position) { this.position = position; }
 	}
 
 	public static class Input
@@ -50,7 +45,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !mouseNow && mouseBefore; }
 		public static bool GetKey(KeyCode key) { return keysNow.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysNow.Contains(key) && !keysBefore.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !keysNow.Contains(key) && keysBefore.Contains(key); }
 		public static Vector3 acceleration { get { return Engine.Acceleration; } }
 		public static int touchCount { get { return Engine.Touches.Count; } }
 		public static Touch GetTouch(int index) { return Engine.Touches[index]; }
@@ -131,8 +125,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Console.WriteLine(message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
@@ -235,7 +227,7 @@ namespace UnityEngine
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(3) };
 		public readonly string url;
 		public string error { get; private set; }
-		public byte[] bytes { get; private set; }
+		byte[] bytes;
 		public bool isDone { get { return true; } }
 		public string text { get { return bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); } }
 		public Texture2D texture { get { return Texture2D.FromBytes(bytes) ?? new Texture2D(8, 8); } }
