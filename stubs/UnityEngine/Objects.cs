@@ -46,11 +46,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject go = original as GameObject;
-			if (go) return go.CloneTree();
-			Component c = (Component)original;
-			GameObject copy = c.gameObject.CloneTree();
-			return copy.components[c.gameObject.components.IndexOf(c)];
+			return ((GameObject)original).CloneTree();
 		}
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
@@ -234,7 +230,7 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentTransform;
 		internal List<Transform> children = new List<Transform>();
@@ -303,17 +299,7 @@ namespace UnityEngine
 
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
-		public Transform Find(string name)
-		{
-			Transform t = this;
-			foreach (string part in name.Split('/'))
-			{
-				t = t.children.FirstOrDefault(c => c.name == part);
-				if (t == null) return null;
-			}
-			return t;
-		}
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
+		public Transform Find(string name) { return children.FirstOrDefault(c => c.name == name); }
 	}
 
 	public class YieldInstruction { }
