@@ -1,7 +1,7 @@
 /*
  * Drives ad display from a single object that persists across scenes. Awake loads the IDs, and
- * Start loads XML data and requests the first interstitial. ShowAd calls ShowGplus or HideGplus by
- * state. It then shows an interstitial only for non-paying users, outside the AdDelayTime window,
+ * Start loads XML data, whose loader then requests the first interstitial. ShowAd calls ShowGplus or
+ * HideGplus by state. It then shows an interstitial only for non-paying users, outside the AdDelayTime window,
  * and when AdmobXmlData contains the state's number, and it schedules the next request. Popups are
  * built from a prefab with the state's AdDetails and are shown or hidden by switching their
  * renderers and colliders.

@@ -449,6 +449,7 @@ public class PlyerMStright : MonoBehaviour {
 		Timer.countDownSeconds = 3;
 		Timer.guiTime = 0.0f;
 		Timer.restSeconds = 0.0f;
+		LoopTrackCs.mee.TryAgainGUI.gameObject.transform.position=new Vector3(0,0,50);
 		if(totalKeysOBDAREN > 0)
 		{
 			LoopTrackCs.mee.saveMeGUI.SetActive(true);
@@ -456,7 +457,6 @@ public class PlyerMStright : MonoBehaviour {
 			Invoke("notClickedSaveMe",Timer.countDownSeconds);
 			return;
 		}
-		LoopTrackCs.mee.TryAgainGUI.gameObject.transform.position=new Vector3(0,0,50);
 		print("in level  fail pop up");
 		
 		if(!LoopTrackCs.mee.TryAgainGUI.activeSelf)

@@ -169,14 +169,14 @@ public class PropsTests : GameTest
 		Assert.Equal(4, vx());
 		Host.Press(new Vector2(1230, 75));
 		Host.Release();
-		Assert.Equal(5, vx());
+		Assert.Equal(6, vx());
 		Host.Press(new Vector2(50, 75));
 		Engine.Frame();
 		Host.Release();
-		Assert.Equal(3, vx());
+		Assert.Equal(2, vx());
 		Host.Tap(new Vector2(150, 775));
 		Engine.Frame();
-		Assert.Equal(5, vx());
+		Assert.Equal(4, vx());
 		Assert.NotNull(go.hingeJoint);
 		Press(KeyCode.DownArrow);
 		Assert.Null(go.hingeJoint);

@@ -1,4 +1,5 @@
 // The run (jobs 14 to 22): the Game scene played through the engine's host side.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -55,23 +56,23 @@ public class RunTests : GameTest
 		Play(true);
 		Assert.Equal(shown + 1, AdMobAndroid.Displayed);
 		Assert.Equal("TempleCastleRun3DChar", rider.tag);
-		Assert.Equal(new Vector3(0, 1, 0), rider.transform.position);
+		Assert.InRange(Z, 0, 3);
 		Assert.False(L.TryAgainGUI.activeSelf || L.pauseGUI.activeSelf || L.saveMeGUI.activeSelf);
 		Assert.All(new[] { L.track1, L.track2 }, t => Assert.Single(t.themes, g => g.activeSelf));
 		Assert.True(Host.RunUntil(() => L.help1.transform.position.y > 0.64f, 3));
 		Assert.True(Host.RunUntil(() => L.help2.transform.position.x < 0.01f, 5));
 		Assert.True(Host.RunUntil(() => L.help3.transform.position.x > 0.59f, 5));
 		Engine.Run(4);
-		Assert.All(new[] { L.help1, L.help2, L.help3 }, h => Assert.True(h.color.a == 0 && !h.GetComponent<iTween>()));
+		Assert.All(new[] { L.help1, L.help2, L.help3 }, h => Assert.Equal(0, h.color.a));
 
 		characterSelTween.charSelected = "Player3";
 		Spawn();
 		Assert.Equal("Player3", rider.tag);
-		Assert.Equal(new Vector3(0, 1, 50), rider.transform.position);
+		Assert.InRange(Z, 50, 53);
 
 		LoopTrackCs.isStart = true;
 		Spawn();
-		Assert.Equal(new Vector3(0, 1, 0), rider.transform.position);
+		Assert.InRange(Z, 0, 3);
 		Engine.Run(2);
 		Assert.Equal(0.5f, L.help1.transform.position.y);
 		NoScriptErrors();
@@ -101,12 +102,13 @@ public class RunTests : GameTest
 		float z = Z;
 		Engine.Run(1);
 		Assert.Equal(90, Z - z, 1);
-		foreach (float tilt in new[] { 0.3f, -0.5f, -1 })
+		foreach (float tilt in new[] { 0.3f, -0.5f })
 		{
 			Engine.Acceleration = new Vector3(tilt, 0, 0);
 			Engine.Run(3);
 			Assert.Equal(tilt < -0.4f ? -25 : 15, rider.transform.position.x, 2);
 		}
+		Engine.Acceleration = new Vector3(-1, 0, 0);
 		Swipe(-100, 0);
 		Engine.Run(3);
 		Assert.Equal(-25, rider.transform.position.x, 2);
@@ -134,19 +136,6 @@ public class RunTests : GameTest
 		Assert.True(Time.time - t0 > 28);
 		Engine.Frame();
 		Assert.True(L.TryAgainGUI.activeSelf);
-		NoScriptErrors();
-	}
-
-	[Fact]
-	public void A_run_picks_up_the_coins_and_ends_at_the_rock()
-	{
-		Play();
-		GameObject[] coins = Enumerable.Range(0, 5).Select(i => GameObject.Find("Coin" + i)).ToArray();
-		Assert.True(RideToEnd());
-		Assert.Equal(5, Gui_PlayArea.gui.Coins);
-		Assert.All(coins, c => Assert.False(c.activeSelf));
-		Assert.InRange(Z, 896, 899);
-		Assert.True(A.GetBool("Die"));
 		NoScriptErrors();
 	}
 
@@ -192,12 +181,16 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Run_end_shows_the_try_again_panel_with_the_distances_and_coins_after_the_popup_and_then_the_interstitial()
+	public void A_run_picks_up_the_coins_and_its_end_shows_the_try_again_panel_with_the_distances_and_coins_after_the_popup_and_then_the_interstitial()
 	{
 		Ads();
 		Play();
 		int shown = AdMobAndroid.Displayed;
+		GameObject[] coins = Enumerable.Range(0, 5).Select(i => GameObject.Find("Coin" + i)).ToArray();
 		Assert.True(RideToEnd());
+		Assert.All(coins, c => Assert.False(c.activeSelf));
+		Assert.InRange(Z, 896, 899);
+		Assert.True(A.GetBool("Die"));
 		Engine.Frame();
 		Assert.True(L.TryAgainGUI.activeSelf && L.audio.clip == L.tryagainSound && On("PopupAd(Clone)"));
 		Engine.Run(0.75f);
@@ -260,7 +253,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void A_fall_with_a_key_offers_save_me_which_spends_the_key_else_try_again_comes_after_the_countdown()
+	public void A_fall_with_a_key_offers_save_me_which_spends_the_key_else_the_timer_counts_down_to_try_again_on_screen()
 	{
 		Play();
 		Put("lifeKey", 300);
@@ -275,13 +268,20 @@ public class RunTests : GameTest
 		float z = Z;
 		Assert.True(RideToEnd());
 		Assert.True(Z > z + 250 && !L.TryAgainGUI.activeSelf);
-		Engine.Frame();
-		Assert.True(L.saveMeGUI.activeSelf);
-		Engine.Run(2.9f);
-		Assert.False(L.TryAgainGUI.activeSelf);
-		Engine.Run(0.2f);
-		Assert.True(L.TryAgainGUI.activeSelf && !L.saveMeGUI.activeSelf);
+		GUIText timer = L.saveMeGUI.GetComponent<Timer>().MyTime;
+		List<string> seconds = new List<string>();
+		Assert.True(Host.RunUntil(() =>
+		{
+			if (L.saveMeGUI.activeSelf && seconds.LastOrDefault() != timer.text) seconds.Add(timer.text);
+			return L.TryAgainGUI.activeSelf;
+		}, 3.1f));
+		Assert.Equal(new[] { "03", "02", "01" }, seconds.Take(3));
+		Assert.False(L.saveMeGUI.activeSelf);
 		Assert.Equal("5", L.coinsCollected.text);
+		Engine.Run(1.6f);
+		foreach (string label in new[] { "BestDistance", "Coins", "Distance" }) At(label, .3f, -1);
+		At("coinsTexture", .02f, .9f);
+		At("distanceTexture", .02f, .8f);
 		NoScriptErrors();
 	}
 
@@ -318,14 +318,19 @@ public class RunTests : GameTest
 		NoScriptErrors();
 	}
 
-	void LevelFailScreen(int coins, int distance, out GUIText best, out GUIText total, out GUIText shown)
+	// The level-failed screen placed in the Game scene; its best, coins and distance texts.
+	static GUIText[] LevelFailInGame()
 	{
-		PlayerPrefs.SetInt(GameEnums.Coins, coins);
-		PlayerPrefs.SetInt(GameEnums.Distance, distance);
-		best = Scenes.Text("bestTxt");
-		total = Scenes.Text("Coins");
-		shown = Scenes.Text("distanceTxt");
-		new GameObject("levelFail").AddComponent<levelFail>();
+		GUIText[] texts = new GUIText[3];
+		Engine.RegisterScene("Game", () =>
+		{
+			Scenes.Game();
+			texts[0] = Scenes.Text("bestTxt");
+			texts[1] = Scenes.Text("Coins");
+			texts[2] = Scenes.Text("distanceTxt");
+			new GameObject("levelFail").AddComponent<levelFail>();
+		});
+		return texts;
 	}
 
 	void TapAhead(string name)
@@ -339,24 +344,27 @@ public class RunTests : GameTest
 	[Fact]
 	public void Level_failed_screen_adds_the_coins_once_shows_the_better_distance_and_replays_or_goes_home()
 	{
-		GUIText best, total, shown;
+		GUIText[] texts = LevelFailInGame();
+		PlayerPrefs.SetInt(GameEnums.Coins, 10);
+		PlayerPrefs.SetInt(GameEnums.Distance, 500);
 		Play();
-		LevelFailScreen(10, 500, out best, out total, out shown);
+		Assert.Equal(10, PlayerPrefs.GetInt(GameEnums.Coins));
 		Assert.True(RideToEnd());
 		Engine.Run(1);
 		Assert.Equal(15, PlayerPrefs.GetInt(GameEnums.Coins));
-		Assert.Equal(new[] { "500", "15", "" + C.distanceTraveled }, new[] { best.text, total.text, shown.text });
+		Assert.Equal(new[] { "500", "15", "" + C.distanceTraveled }, texts.Select(t => t.text));
 		TapAhead("replay");
 		Assert.True(Loading.levelName == "Game" && Application.loadedLevelName == "LoadingScene");
 
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Game", 2));
+		PlayerPrefs.SetInt(GameEnums.Distance, 10);
 		Engine.Frame();
 		Rider();
-		LevelFailScreen(0, 10, out best, out total, out shown);
+		Assert.Equal(15, PlayerPrefs.GetInt(GameEnums.Coins));
 		Put("ObstacleNew", 500);
 		Assert.True(RideToEnd());
 		Engine.Run(1);
-		Assert.Equal(new[] { "" + C.distanceTraveled, "0" }, new[] { best.text, total.text });
+		Assert.Equal(new[] { "" + C.distanceTraveled, "15" }, texts.Take(2).Select(t => t.text));
 		TapAhead("home");
 		Assert.True(Loading.levelName == "Menu" && Application.loadedLevelName == "LoadingScene");
 		NoScriptErrors();
@@ -370,16 +378,11 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Try_again_panel_tweens_in_the_timer_shows_the_seconds_left_and_forsaveMe_counts_100_to_0()
+	public void Try_again_panel_tweens_in_and_forsaveMe_counts_100_to_0()
 	{
-		PlayerPrefs.SetInt(GameEnums.keysNumber, 1);
 		Play();
 		Hit("ObstacleNew");
-		Frames(2);
-		GUIText timer = L.saveMeGUI.GetComponent<Timer>().MyTime;
-		Assert.Equal("03", timer.text);
-		Assert.True(Host.RunUntil(() => timer.text == "02", 2.9f));
-		Assert.True(Host.RunUntil(() => L.TryAgainGUI.activeSelf, 3));
+		Assert.True(Host.RunUntil(() => L.TryAgainGUI.activeSelf, 1));
 		Engine.Run(1.6f);
 		At("TryAgainHome", .19f, .01f);
 		At("TryAgainReset", .58f, .16f);

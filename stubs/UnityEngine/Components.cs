@@ -96,7 +96,6 @@ namespace UnityEngine
 		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
-		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { }
 	}
 
@@ -162,7 +161,5 @@ namespace UnityEngine
 	{
 		public readonly GameObject gameObject;
 		public Collision(GameObject other) { gameObject = other; }
-		public Collider collider { get { return gameObject.collider; } }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 }

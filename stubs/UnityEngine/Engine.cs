@@ -32,7 +32,8 @@ namespace UnityEngine
 		public static readonly List<string> LoadedLevels = new List<string>();
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
-		internal static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
+		// Scene names match without regard to case, as Unity's do.
+		internal static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
 
 		internal class Invocation { public MonoBehaviour owner; public string method; public double due; public float rate; }
 		internal class Routine
@@ -85,11 +86,15 @@ namespace UnityEngine
 			Time.deltaTime = dt * Time.timeScale;
 			now += Time.deltaTime;
 			Input.BeginFrame();
-			List<MonoBehaviour> all = Behaviours();
-			foreach (MonoBehaviour b in all)
-				if (!b.awoken && Live(b, false)) { b.awoken = true; Call(b, "Awake", null); }
-			foreach (MonoBehaviour b in all)
-				if (b.awoken && !b.started && Live(b, true)) { b.started = true; Call(b, "Start", null); }
+			// What Awake or Start creates gets its own Awake and Start in this same frame.
+			while (Behaviours().Any(b => (!b.awoken && Live(b, false)) || (b.awoken && !b.started && Live(b, true))))
+			{
+				List<MonoBehaviour> all = Behaviours();
+				foreach (MonoBehaviour b in all)
+					if (!b.awoken && Live(b, false)) { b.awoken = true; Call(b, "Awake", null); }
+				foreach (MonoBehaviour b in all)
+					if (b.awoken && !b.started && Live(b, true)) { b.started = true; Call(b, "Start", null); }
+			}
 			if (Input.GetMouseButtonDown(0))
 			{
 				GameObject target = UnderMouse();
@@ -101,7 +106,8 @@ namespace UnityEngine
 			RunInvokes();
 			RunRoutines(false);
 			Send("LateUpdate");
-			Send("OnGUI");
+			Send("OnGUI");   // the layout event
+			Send("OnGUI");   // the repaint event
 			RunRoutines(true);
 			Input.EndFrame();
 			if (pendingLevel != null) LoadNow();
@@ -178,21 +184,17 @@ namespace UnityEngine
 		static void Step(Routine r)
 		{
 			r.lastFrame = frame;
-			while (true)
+			bool more;
+			try { more = r.body.MoveNext(); }
+			catch (Exception e) { Exceptions.Add(e); Console.WriteLine(e); more = false; }
+			if (!more)
 			{
-				bool more;
-				try { more = r.body.MoveNext(); }
-				catch (Exception e) { Exceptions.Add(e); Console.WriteLine(e); more = false; }
-				if (!more)
-				{
-					r.handle.done = true;
-					routines.Remove(r);
-					return;
-				}
-				r.wait = r.body.Current;
-				if (r.wait is WaitForSeconds) r.resumeAt = now + ((WaitForSeconds)r.wait).seconds;
+				r.handle.done = true;
+				routines.Remove(r);
 				return;
 			}
+			r.wait = r.body.Current;
+			if (r.wait is WaitForSeconds) r.resumeAt = now + ((WaitForSeconds)r.wait).seconds;
 		}
 
 		static bool Ready(Routine r, bool endOfFrame)
@@ -253,6 +255,7 @@ namespace UnityEngine
 				if (!go.destroyed && go.transform.parent == null && !go.keptOnLoad) go.DestroyTree();
 			routines.RemoveAll(r => !r.owner);
 			invokes.RemoveAll(i => !i.owner);
+			level = Scenes.Keys.FirstOrDefault(k => Scenes.Comparer.Equals(k, level)) ?? level;
 			Application.loadedLevelName = level;
 			LoadedLevels.Add(level);
 			Debug.Log("Loaded level " + level);

@@ -45,7 +45,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (!original) throw new ArgumentException("Instantiate: there is no object to clone.");
 			return ((GameObject)original).CloneTree();
 		}
 
@@ -72,7 +72,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		GameObject(string name, bool withTransform)
 		{
@@ -191,11 +190,9 @@ namespace UnityEngine
 
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
-		public GUIText guiText { get { return gameObject.guiText; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public AudioSource audio { get { return gameObject.audio; } }
 		public HingeJoint hingeJoint { get { return gameObject.hingeJoint; } }
-		public Collider collider { get { return gameObject.collider; } }
 	}
 
 	public class Behaviour : Component
@@ -223,7 +220,6 @@ namespace UnityEngine
 		{
 			Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Engine.now + time, rate = repeatRate });
 		}
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && i.method == methodName); }
 
@@ -271,7 +267,6 @@ namespace UnityEngine
 		public Vector3 lossyScale { get { return parentTransform != null ? Vector3.Scale(parentTransform.lossyScale, localScale) : localScale; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{

@@ -71,13 +71,10 @@ namespace UnityEngine
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
 		static T Get<T>(string key, T defaultValue) { object v; return prefs.TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
 		public static void Save() { }
 	}
@@ -126,7 +123,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
 	public static class Gizmos
@@ -167,7 +163,7 @@ namespace UnityEngine
 				if (!Slab(origin.x, direction.x, min.x, max.x, ref near, ref far) || !Slab(origin.y, direction.y, min.y, max.y, ref near, ref far)
 					|| !Slab(origin.z, direction.z, min.z, max.z, ref near, ref far) || near <= 0 || near >= hit.distance)
 					continue;
-				hit = new RaycastHit { collider = c, distance = near, point = origin + direction * near };
+				hit = new RaycastHit { collider = c, distance = near };
 			}
 			return hit.collider != null;
 		}
@@ -221,20 +217,17 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(3) };
-		public readonly string url;
 		public string error { get; private set; }
 		byte[] bytes;
-		public bool isDone { get { return true; } }
 		public string text { get { return bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); } }
 		public Texture2D texture { get { return Texture2D.FromBytes(bytes) ?? new Texture2D(8, 8); } }
 
 		// Fetched at once: file:// reads the file, http(s) gets it with a short timeout.
 		public WWW(string url)
 		{
-			this.url = url;
 			try
 			{
 				Uri uri = new Uri(url);
@@ -248,7 +241,6 @@ namespace UnityEngine
 			}
 			catch (Exception e) { error = e.Message; }
 		}
-		public void Dispose() { }
 	}
 
 	public class AndroidJavaObject : IDisposable
