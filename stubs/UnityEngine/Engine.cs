@@ -87,13 +87,14 @@ namespace UnityEngine
 			now += Time.deltaTime;
 			Input.BeginFrame();
 			// What Awake or Start creates gets its own Awake and Start in this same frame.
-			while (Behaviours().Any(b => (!b.awoken && Live(b, false)) || (b.awoken && !b.started && Live(b, true))))
+			for (bool pending = true; pending; )
 			{
+				pending = false;
 				List<MonoBehaviour> all = Behaviours();
 				foreach (MonoBehaviour b in all)
-					if (!b.awoken && Live(b, false)) { b.awoken = true; Call(b, "Awake", null); }
+					if (!b.awoken && Live(b, false)) { b.awoken = pending = true; Call(b, "Awake", null); }
 				foreach (MonoBehaviour b in all)
-					if (b.awoken && !b.started && Live(b, true)) { b.started = true; Call(b, "Start", null); }
+					if (b.awoken && !b.started && Live(b, true)) { b.started = pending = true; Call(b, "Start", null); }
 			}
 			if (Input.GetMouseButtonDown(0))
 			{
