@@ -395,7 +395,7 @@ public class LoopTrackCs : MonoBehaviour {
 			}
 
 
-			if (TryAgainMore.GetScreenRect ().Contains (position)) {
+			if (TryAgainMore.GetScreenRect ().Contains (position) && TryAgainGUI.gameObject.activeInHierarchy) {
 				print ("Try Again More games");
 				if ((bool)OBMENOAdsManager.Instance) {
 					OBMENOAdsManager.Instance.ShowMoreGames ();
@@ -418,6 +418,7 @@ public class LoopTrackCs : MonoBehaviour {
 			}
 			if (pauseHome.GetScreenRect ().Contains (position) && pauseGUI.gameObject.activeInHierarchy) {
 				print ("home Page in pause");
+				AudioListener.volume = 1;
 				Time.timeScale = 1f;
 				Loading.levelName = "HorseSelection";
 				Application.LoadLevel ("LoadingScene");

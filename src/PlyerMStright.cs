@@ -321,9 +321,9 @@ public class PlyerMStright : MonoBehaviour {
 			if(transform.position.y < -4000)
 			{
 				StartCoroutine(FallDown());
+				fallPos =  myplayer.transform.position - new Vector3(0,2,0);
 				waterPartcls.transform.position = fallPos;
 				waterPartcls.emit = true;
-				fallPos =  myplayer.transform.position - new Vector3(0,2,0);
 				feltDown = true;
 				transform.rigidbody.useGravity= false;
 				transform.position = new Vector3(transform.position.x,40,transform.position.z);
@@ -400,6 +400,7 @@ public class PlyerMStright : MonoBehaviour {
 	
 	public void Fall()
 	{
+		if(StopRun) return;
 		print("player fall");
 		SmoothFollowCs.mee.PlayAreaCheck();
 		anim.SetBool("Die",true);
@@ -691,7 +692,8 @@ public class PlyerMStright : MonoBehaviour {
 		{
 			audio.PlayOneShot(magnetClip);
 			magnetEnabled = true;
-			StartCoroutine(magnetDelay());
+			StopCoroutine("magnetDelay");
+			StartCoroutine("magnetDelay");
 		}
 		if(cold.gameObject.name == "camNormalTrigger")
 		{

@@ -98,7 +98,7 @@ public class SmoothFollowCs : MonoBehaviour
 		changeCamPosition = 1;
 		changeCamPosition2 = 1;
 		startingCamView = false;
-		iTween.RotateTo(cam.gameObject,iTween.Hash("x",20,"y",330.95,"z",0,"time",4.0f,"delay",0.01,"easytype","easeOutExpo"));
+		iTween.RotateTo(cam.gameObject,iTween.Hash("x",20,"y",330.95,"z",0,"time",4.0f,"delay",0.01,"easetype","easeOutExpo"));
 		firstLightAngle();
 	}
 	public void firstLightAngle()
@@ -117,13 +117,13 @@ public class SmoothFollowCs : MonoBehaviour
 				{
 					onlyTopView = false;
 					changeCamPosition = 2;
-					iTween.RotateTo(cam.gameObject,iTween.Hash("x",9,"y",270,"z",0,"time",1.2f,"delay",0.01,"easytype","easeInOutQuint"));
+					iTween.RotateTo(cam.gameObject,iTween.Hash("x",9,"y",270,"z",0,"time",1.2f,"delay",0.01,"easetype","easeInOutQuint"));
 				}
 				else if(changeCamPosition==2)
 				{
 					onlyTopView = false;
 					changeCamPosition=1;
-					iTween.RotateTo(cam.gameObject,iTween.Hash("x",20,"y",330.95,"z",0,"time",1.2f,"delay",0.01,"easytype","easeInOutCirc"));
+					iTween.RotateTo(cam.gameObject,iTween.Hash("x",20,"y",330.95,"z",0,"time",1.2f,"delay",0.01,"easetype","easeInOutCirc"));
 				}
 			}
 		}
@@ -134,13 +134,13 @@ public class SmoothFollowCs : MonoBehaviour
 			if(changeCamPosition2==1)
 			{
 				changeCamPosition2 =2;
-				iTween.RotateTo(cam.gameObject,iTween.Hash("x",50,"y",0,"z",0,"time",1.2f,"delay",0.01,"easytype","easeInOutCirc"));
+				iTween.RotateTo(cam.gameObject,iTween.Hash("x",50,"y",0,"z",0,"time",1.2f,"delay",0.01,"easetype","easeInOutCirc"));
 				onlyTopView = true;
 			}
 			else if(changeCamPosition2==2)
 			{
 				changeCamPosition2 =1;
-				iTween.RotateTo(cam.gameObject,iTween.Hash("x",15,"y",230,"z",0,"time",1.2f,"delay",0.01,"easytype","easeInOutCirc"));
+				iTween.RotateTo(cam.gameObject,iTween.Hash("x",15,"y",230,"z",0,"time",1.2f,"delay",0.01,"easetype","easeInOutCirc"));
 				onlyTopView = true;
 			}
 		}
@@ -148,7 +148,7 @@ public class SmoothFollowCs : MonoBehaviour
 	public void powerModeOn()
 	{
 		changeCamPosition2 =1;
-		iTween.RotateTo(cam.gameObject,iTween.Hash("x",15,"y",230,"z",0,"time",1.2f,"delay",0.01,"easytype","easeInOutCirc"));
+		iTween.RotateTo(cam.gameObject,iTween.Hash("x",15,"y",230,"z",0,"time",1.2f,"delay",0.01,"easetype","easeInOutCirc"));
 		onlyTopView = true;
 		// The top view lasts 10 s, then powermodeOff restores side view 1; 3 s after that,
 		// powermodeBool clears GameTesting, 13 s in all.
@@ -159,7 +159,7 @@ public class SmoothFollowCs : MonoBehaviour
 	{
 		onlyTopView = false;
 		changeCamPosition=1;
-		iTween.RotateTo(cam.gameObject,iTween.Hash("x",20,"y",330.95,"z",0,"time",1.2f,"delay",0.01,"easytype","easeInOutCirc"));
+		iTween.RotateTo(cam.gameObject,iTween.Hash("x",20,"y",330.95,"z",0,"time",1.2f,"delay",0.01,"easetype","easeInOutCirc"));
 		firstLightAngle();
 		Invoke("powermodeBool",3.0f);
 	}

@@ -43,6 +43,10 @@ public class characterSelTween : MonoBehaviour
 	/// Steps taken by Next and Prev, kept between 0 and totallevels-1, which is 4.
 	/// </summary>
 	private int clickCount;
+	/// <summary>
+	/// The slot last enlarged on a release, shrunk again on the next one.
+	/// </summary>
+	private int shownIndex;
 	// Use this for initialization
 	void Start () 
 	{
@@ -283,8 +287,8 @@ public class characterSelTween : MonoBehaviour
 				index=index - 1;
 			}
 			print(index+" : index");
-			// Shrinks and hides only the two neighbours of the new slot, then enlarges and shows
-			// the new one; MainChars, priceArray and titleArray need 7 entries.
+			// Shrinks and hides the two neighbours of the new slot and the slot shown before, then
+			// enlarges and shows the new one; MainChars, priceArray and titleArray need 7 entries.
 			if(index>0)
 			{
 			   MainChars[index-1].transform.localScale = new Vector3(1,1,1);
@@ -297,6 +301,10 @@ public class characterSelTween : MonoBehaviour
 			   priceArray[index+1].SetActive(false);
 			   titleArray[index+1].SetActive(false);
 			}
+			MainChars[shownIndex].transform.localScale = new Vector3(1,1,1);
+			priceArray[shownIndex].SetActive(false);
+			titleArray[shownIndex].SetActive(false);
+			shownIndex = index;
 			MainChars[index].transform.localScale = new Vector3(2,2,2);
 			priceArray[index].SetActive(true);
 			titleArray[index].SetActive(true);

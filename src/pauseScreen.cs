@@ -59,6 +59,7 @@ public class pauseScreen : MonoBehaviour
             if (mute.mute1)
             {
                 mute.mute1 = false;
+                AudioListener.volume = 1;
             }
         }
         if (closeBtn.GetScreenRect().Contains(position))
@@ -71,6 +72,8 @@ public class pauseScreen : MonoBehaviour
             if (mute.mute1)
             {
                 mute.mute1 = false;
+                AudioListener.volume = 1;
+                audioBtn.texture = audioBtn.GetComponent<mute>().unMuteTex;
             }
         }
         if (mGamesBtn.GetScreenRect().Contains(position))
@@ -87,6 +90,7 @@ public class pauseScreen : MonoBehaviour
             if (mute.mute1)
             {
                 mute.mute1 = false;
+                AudioListener.volume = 1;
             }
         }
         if (audioBtn.GetScreenRect().Contains(position))

@@ -123,14 +123,14 @@ public class playerControl : MonoBehaviour
 
         if (newVioInmovePos.x < clampMin + clampBorderOffset)
         {
-            rig.velocity = new Vector3(0, rig.position.y, rig.position.z);
+            rig.velocity = new Vector3(0, rig.velocity.y, rig.velocity.z);
 
             rig.position = new Vector3(clampMin + clampBorderOffset, rig.position.y, rig.position.z);
             
         }
         else if (newVioInmovePos.x > clampMax - clampBorderOffset)
         {
-            rig.velocity = new Vector3(0, rig.position.y, rig.position.z);
+            rig.velocity = new Vector3(0, rig.velocity.y, rig.velocity.z);
 
             rig.position = new Vector3(clampMax - clampBorderOffset,rig.position.y ,  rig.position.z);
         }

@@ -65,10 +65,8 @@ public class playerSetMovement : MonoBehaviour
 				  currentIndex=2;
 			}
 
-            // The lerp factor is 0.5 × deltaTime, about 0.008 at 60 fps, so each press moves
-            // myplayer's local position less than 1% of the way from this object's world position
-            // to the lane point.
-            myplayer.transform.localPosition = Vector3.Lerp(transform.position, positionArray[currentIndex], 0.5f * Time.deltaTime);
+            // Each press puts myplayer's local position on the new lane point.
+            myplayer.transform.localPosition = positionArray[currentIndex];
             
             AnimationManager.mee.TurnRight();
             // Each press starts its own comeDown, so quick presses each switch back to the run
@@ -98,7 +96,7 @@ public class playerSetMovement : MonoBehaviour
 
 
 
-            myplayer.transform.localPosition = Vector3.Lerp(transform.position, positionArray[currentIndex], 0.5f * Time.deltaTime);
+            myplayer.transform.localPosition = positionArray[currentIndex];
             StartCoroutine("comeDown");
             
         }

@@ -173,6 +173,8 @@ public class MenuTests : GameTest
 		Renderer button = GameObject.Find("playOrBuys").renderer;
 		TapOn("Ch3");
 		Assert.Equal(2, characterSelTween.index);
+		Assert.Equal(Vector3.one, pick.MainChars[0].transform.localScale);
+		Assert.False(pick.priceArray[0].activeSelf || pick.titleArray[0].activeSelf);
 		Assert.Equal("PlayButton", button.material.mainTexture.name);
 		TapOn("Ch4");
 		Assert.Equal(3, characterSelTween.index);
@@ -276,12 +278,15 @@ public class MenuTests : GameTest
 	{
 		Load("SM3DLevel-1Change");
 		foreach (string n in new[] { "reset", "mute", "home", "Tgame", "closebutton" }) Scenes.Gui(n, 0, 0, 0, 0);
+		mute m = GameObject.Find("mute").AddComponent<mute>();
+		m.muteTex = new Texture2D(1, 1);
+		m.unMuteTex = new Texture2D(2, 2);
 		GameObject pause = new GameObject("pause");
 		pause.AddComponent<pauseScreen>();
 		Engine.Frame();
 		Time.timeScale = 0;
 		Gui_PlayArea.gamePause = true;
-		mute.mute1 = true;
+		Host.Tap(Host.Centre("mute"));
 		return pause;
 	}
 
@@ -290,6 +295,7 @@ public class MenuTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Gui_PlayArea.gamePause);
 		Assert.False(mute.mute1);
+		Assert.Equal(1, AudioListener.volume);
 		Assert.Equal(level, Application.loadedLevelName);
 	}
 
@@ -302,6 +308,7 @@ public class MenuTests : GameTest
 		Assert.True(Gui_PlayArea.gamePause && mute.mute1 && pause.activeSelf);
 		Host.Tap(new Vector2(990, 280));
 		Assert.False(pause.activeSelf);
+		Assert.Equal(2, GameObject.Find("mute").guiTexture.texture.width);
 		Resumed("SM3DLevel-1Change");
 		Pause();
 		Host.Tap(new Vector2(100, 120));

@@ -205,9 +205,8 @@ public class PropsTests : GameTest
 		Engine.Frame();
 		Assert.Equal(17.5f, body.velocity.y, 2);
 
-		float step = 7 * 0.5f / 60;
-		foreach (var lane in new[] { Tuple.Create(KeyCode.RightArrow, step), Tuple.Create(KeyCode.RightArrow, step), Tuple.Create(KeyCode.LeftArrow, 0f),
-			Tuple.Create(KeyCode.LeftArrow, -step), Tuple.Create(KeyCode.LeftArrow, -step) })
+		foreach (var lane in new[] { Tuple.Create(KeyCode.RightArrow, 7f), Tuple.Create(KeyCode.RightArrow, 7f), Tuple.Create(KeyCode.LeftArrow, 0f),
+			Tuple.Create(KeyCode.LeftArrow, -7f), Tuple.Create(KeyCode.LeftArrow, -7f) })
 		{
 			Engine.Frame();
 			Press(lane.Item1);

@@ -231,7 +231,7 @@ public class RunTests : GameTest
 		Assert.True(Z > z + 80);
 		Tap("pauseButton");
 		Tap("pauseHome");
-		Assert.True(Time.timeScale == 1 && Loading.levelName == "HorseSelection" && Application.loadedLevelName == "LoadingScene");
+		Assert.True(Time.timeScale == 1 && AudioListener.volume == 1 && Loading.levelName == "HorseSelection" && Application.loadedLevelName == "LoadingScene");
 
 		Play();
 		Hit("ObstacleNew");

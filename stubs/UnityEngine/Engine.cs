@@ -39,6 +39,7 @@ namespace UnityEngine
 		internal class Routine
 		{
 			public MonoBehaviour owner;
+			public string name;
 			public IEnumerator body;
 			public object wait;
 			public double resumeAt;
@@ -174,9 +175,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator body)
+		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator body, string name = null)
 		{
-			Routine r = new Routine { owner = owner, body = body };
+			Routine r = new Routine { owner = owner, body = body, name = name };
 			routines.Add(r);
 			Step(r);
 			return r.handle;

@@ -212,7 +212,8 @@ namespace UnityEngine
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Engine.Call(this, methodName, null, false)); }
+		public Coroutine StartCoroutine(string methodName) { return Engine.StartRoutine(this, (IEnumerator)Engine.Call(this, methodName, null, false), methodName); }
+		public void StopCoroutine(string methodName) { Engine.routines.RemoveAll(r => r.owner == this && r.name == methodName); }
 		public void StopAllCoroutines() { Engine.routines.RemoveAll(r => r.owner == this); }
 
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0); }
