@@ -126,9 +126,7 @@ public class AdsTests : GameTest
 
 	static void Back()
 	{
-		Engine.Keys.Add(KeyCode.Escape);
-		Engine.Frame();
-		Engine.Keys.Clear();
+		Press(KeyCode.Escape);
 		Engine.Frame();
 	}
 

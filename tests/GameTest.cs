@@ -36,6 +36,8 @@ public abstract class GameTest
 		Engine.Frame();
 	}
 
+	protected static void Press(KeyCode key) { Engine.Keys.Add(key); Engine.Frame(); Engine.Keys.Clear(); }
+
 	protected static void NoScriptErrors() { Assert.Empty(Engine.Exceptions); }
 }
 

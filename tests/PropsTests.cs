@@ -18,8 +18,6 @@ public class PropsTests : GameTest
 		(PlyerMStright.mee = hold.AddComponent<PlyerMStright>()).isGround = grounded;
 	}
 
-	static void Press(KeyCode key) { Engine.Keys.Add(key); Engine.Frame(); Engine.Keys.Clear(); }
-
 	[Fact]
 	public void Obstacles_jump_ahead_and_coins_come_back_and_fly_to_the_runner_under_the_magnet()
 	{
