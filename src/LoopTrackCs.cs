@@ -71,11 +71,11 @@ public class LoopTrackCs : MonoBehaviour {
 	}
 
 	private float limitToCreatTrack = 300;
-	private float tempLength = 4766f;
-	private bool check1 = true;
+	private float trackLength = 4766f;
+	private bool canPlaceBooster = true;
 
-	private bool bool1;
-	private bool bool2;
+	private bool secondGroupAhead;
+	private bool firstGroupDue;
 	private bool bool3 = false;
 	public GameObject snowFall;
 	public GameObject rainFall;
@@ -282,14 +282,14 @@ public class LoopTrackCs : MonoBehaviour {
 
 						PlayerXpos = Player.transform.position.z - 150;
 			   
-								if (!bool1) {
+								if (!secondGroupAhead) {
 				
 										if (PlayerXpos >= TrackGroup2 [tnum0].transform.position.z - limitToCreatTrack) {
-											TrackGroup2 [tnum1].transform.position = new Vector3 (TrackGroup2 [tnum0].transform.position.x, TrackGroup2 [tnum0].transform.position.y, TrackGroup2 [tnum0].transform.position.z + tempLength );
+											TrackGroup2 [tnum1].transform.position = new Vector3 (TrackGroup2 [tnum0].transform.position.x, TrackGroup2 [tnum0].transform.position.y, TrackGroup2 [tnum0].transform.position.z + trackLength );
 											print ("TrackGroup2[tnum1] Rotation" + TrackGroup2 [tnum1].transform.rotation);
 											print ("TrackGroup2[tnum1] Rotation After" + TrackGroup2 [tnum1].transform.rotation);
-						bool1 = true;
-												bool2 = true;
+						secondGroupAhead = true;
+												firstGroupDue = true;
 						once = true;
 												if (PlyerMStright.playerStraight) {
 													PlyerMStright.playerStraight.PlayerVelocity += 1;
@@ -305,13 +305,13 @@ public class LoopTrackCs : MonoBehaviour {
 		
 		
 								
-								if (bool2) {
+								if (firstGroupDue) {
 										
 					if (PlayerXpos >= TrackGroup2 [tnum1].transform.position.z - limitToCreatTrack) {
-											TrackGroup2 [tnum0].transform.position = new Vector3 (TrackGroup2 [tnum1].transform.position.x, TrackGroup2 [tnum1].transform.position.y, TrackGroup2 [tnum1].transform.position.z + tempLength );
+											TrackGroup2 [tnum0].transform.position = new Vector3 (TrackGroup2 [tnum1].transform.position.x, TrackGroup2 [tnum1].transform.position.y, TrackGroup2 [tnum1].transform.position.z + trackLength );
 											print ("TrackGroup2[tnum0] Rotation After" + TrackGroup2 [tnum0].transform.rotation);
-											      bool2 = false;
-											      bool1 = false;
+											      firstGroupDue = false;
+											      secondGroupAhead = false;
 											      once = true;
 											      PlyerMStright.playerStraight.PlayerVelocity += 1;
 
@@ -332,8 +332,8 @@ public class LoopTrackCs : MonoBehaviour {
 												restOfThemes (track1.themes);
 												TempIncNumb2 = 0;
 					if (PlayerXpos > magnet.transform.position.z) {
-						if (check1) {
-						check1 = false;
+						if (canPlaceBooster) {
+						canPlaceBooster = false;
 							RandomPlace = Random.Range (0,3);
 							lenght = Random.Range (500, 1000);
 							Booster.checkRayCast = true;
@@ -341,8 +341,8 @@ public class LoopTrackCs : MonoBehaviour {
 						}
 					}
 					if (PlayerXpos > Key.transform.position.z) {
-						if (check1) {
-							check1 = false;		
+						if (canPlaceBooster) {
+							canPlaceBooster = false;		
 						RandomPlace = Random.Range (0,3);
 						lenght = Random.Range (500, 1000);
 							Key.transform.position = track2.keyPlaces[randomTheme].position;
@@ -462,7 +462,7 @@ public class LoopTrackCs : MonoBehaviour {
 
 	IEnumerator callbackKey () {
 		yield return new WaitForSeconds (40f);
-		check1 = true;
+		canPlaceBooster = true;
 	}	
 	
 	public void rainFalse () {
@@ -483,7 +483,7 @@ public class LoopTrackCs : MonoBehaviour {
 	
 	IEnumerator callbackmagnet () {
 		yield return new WaitForSeconds (50f);
-		check1 = true;
+		canPlaceBooster = true;
 	}
 	
 	private void restOfThemes (GameObject[] gm) {

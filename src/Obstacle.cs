@@ -4,7 +4,7 @@ using System.Collections;
 public class Obstacle : MonoBehaviour {
 	Transform player;
 	
-	float PlayerXpos;
+	float behindPlayerZ;
 	
 	int RandomX;
 	
@@ -21,24 +21,24 @@ public class Obstacle : MonoBehaviour {
 	{
 		if(player)
 		{
-			PlayerXpos=player.transform.position.z-100;
+			behindPlayerZ=player.transform.position.z-100;
 			
-			if((PlayerXpos>transform.position.z))
+			if((behindPlayerZ>transform.position.z))
 			{
 				RandomX = Random.Range(0, 3);
 				
 				RandomZ=Random.Range(500, 1000);
 				
-				transform.position=new Vector3(coinPos[RandomX],transform.position.y,PlayerXpos+RandomZ);
+				transform.position=new Vector3(coinPos[RandomX],transform.position.y,behindPlayerZ+RandomZ);
 				
 			}
 		}
 	}
-	void OnTriggerStay(Collider cols){
-		if(cols.tag=="Obstacle"){
+	void OnTriggerStay(Collider other){
+		if(other.tag=="Obstacle"){
 			transform.position=transform.position+new Vector3(0,0,30);
 		}
-		if(cols.tag=="Wood"){
+		if(other.tag=="Wood"){
 			transform.position=transform.position+new Vector3(0,0,40);
 		}
 	}

@@ -102,7 +102,7 @@ public class PlyerMStright : MonoBehaviour {
  	
 	 float fallSpeed = 12;
     
-	 float XX, YY,tempx,tempy;
+	 float dragX, dragY,absDragX,absDragY;
 	 bool canPlayerMove;
 	
 	
@@ -232,35 +232,35 @@ public class PlyerMStright : MonoBehaviour {
 			
 			if(Input.GetMouseButton(0))
 			{
-				XX = Input.mousePosition.x - currentPos.x;
-				YY = Input.mousePosition.y - currentPos.y;
+				dragX = Input.mousePosition.x - currentPos.x;
+				dragY = Input.mousePosition.y - currentPos.y;
 				
 				
 				
-				if(XX < 0)
+				if(dragX < 0)
 				{
-					 tempx =XX*-1;
+					 absDragX =dragX*-1;
 				}else
 				{
-					tempx = XX;
+					absDragX = dragX;
 				}
 				
-				if(YY <0)
+				if(dragY <0)
 				{
-					tempy = YY*-1;
+					absDragY = dragY*-1;
 				}else
 				{
-					tempy = YY;
+					absDragY = dragY;
 				}
 			
 			   if(canPlayerMove && Time.timeScale==1 )
 				{
-					if(tempx > tempy)
+					if(absDragX > absDragY)
 					{
 				
-					if(tempx > minimumDrag)
+					if(absDragX > minimumDrag)
 					{
-						if(XX < 0)
+						if(dragX < 0)
 						{
 							LeftTurn();
 							canPlayerMove = false;
@@ -273,9 +273,9 @@ public class PlyerMStright : MonoBehaviour {
 			}else
 				{
 					
-					if(tempy > minimumDrag)
+					if(absDragY > minimumDrag)
 					{
-						if(YY < 0)
+						if(dragY < 0)
 						{
 							Roll();
 							canPlayerMove = false;
@@ -590,12 +590,12 @@ public class PlyerMStright : MonoBehaviour {
 	}
 	
 	
-	void OnTriggerEnter(Collider cold)
+	void OnTriggerEnter(Collider other)
 	{
-		if(cold.tag == "Coin")
+		if(other.tag == "Coin")
 		{
 			print("kkkkkkkkkkkkkkkkkk");
-			cold.gameObject.SetActive(false);
+			other.gameObject.SetActive(false);
 			if(!playlooptrack)
 			{
 			audio.PlayOneShot(coinClip);
@@ -603,7 +603,7 @@ public class PlyerMStright : MonoBehaviour {
 			Gui_PlayArea.gui.Coins++;
 		}
 		
-		if(cold.tag == "Obstacle")
+		if(other.tag == "Obstacle")
 		{
 			if(!GameTesting)
 			{
@@ -611,7 +611,7 @@ public class PlyerMStright : MonoBehaviour {
 				print("player level fail..................");
 			}
 		}
-		if(cold.tag == "ObstacleNew")
+		if(other.tag == "ObstacleNew")
 		{
 			
 			
@@ -619,33 +619,33 @@ public class PlyerMStright : MonoBehaviour {
 			print("player level fail..................");
 			
 		}
-		if(cold.tag == "lifeKey" && cold.gameObject.activeInHierarchy)
+		if(other.tag == "lifeKey" && other.gameObject.activeInHierarchy)
 		{
 			print("Got life Key");
 			audio.PlayOneShot(powerClip1);
-			cold.gameObject.SetActive(false);
+			other.gameObject.SetActive(false);
 			
 			PlayerPrefs.SetInt(GameEnums.keysNumber,totalKeysOBDAREN+1);
 			totalKeysOBDAREN = PlayerPrefs.GetInt(GameEnums.keysNumber);
 			print("keys available are............." + totalKeysOBDAREN );
 		}
-		if(cold.tag == "powerKey"  && cold.gameObject.activeInHierarchy)
+		if(other.tag == "powerKey"  && other.gameObject.activeInHierarchy)
 		{
 			audio.PlayOneShot(powerClip1);
 			CancelInvoke("stopGameTesting");
-			cold.gameObject.SetActive(false);
+			other.gameObject.SetActive(false);
 			print("this is poewr key.............");
 			SmoothFollowCs.mee.powerModeOn();
 			GameTesting = true;
 		}
 		
 		
-		if(cold.tag == "autoJump" && GameTesting == true)
+		if(other.tag == "autoJump" && GameTesting == true)
 		{
 			Jump();
 		}
 		
-		if(cold.tag =="skyDesert")
+		if(other.tag =="skyDesert")
 		{
 			
 			
@@ -658,7 +658,7 @@ public class PlyerMStright : MonoBehaviour {
 			iTween.RotateTo(SmoothFollowCs.mee.cam.gameObject,iTween.Hash("x", 0 , "y", 270 , "z", 0 , "time", 1.2f,"delay", 0.01,"easetype", "easeInOutQuint"));
 		}
 		
-		if(cold.tag == "skyDesertStop")
+		if(other.tag == "skyDesertStop")
 		{
 			
 			
@@ -673,7 +673,7 @@ public class PlyerMStright : MonoBehaviour {
 			iTween.RotateTo(SmoothFollowCs.mee.cam.gameObject,iTween.Hash("x", 20 , "y", 330.95 , "z", 0 , "time", 1.2f,"delay", 0.01,"easetype", "easeInOutCirc"));
 		}
 		
-		if(cold.tag =="snowFallTrigger")
+		if(other.tag =="snowFallTrigger")
 		{
 			print("snow can fall now");
 			LoopTrackCs.mee.snowTrue();
@@ -681,37 +681,37 @@ public class PlyerMStright : MonoBehaviour {
 			RenderSettings.skybox = LoopTrackCs.mee.skyIce;
 			
 		}
-		if(cold.tag =="snowStopTrigger")
+		if(other.tag =="snowStopTrigger")
 		{
 			print("snow can stop now");
 			LoopTrackCs.mee.snowFalse();
 			
 			RenderSettings.skybox = LoopTrackCs.mee.skyBox1;
 		}
-		if(cold.tag == "Magnet")
+		if(other.tag == "Magnet")
 		{
 			audio.PlayOneShot(magnetClip);
 			magnetEnabled = true;
 			StopCoroutine("magnetDelay");
 			StartCoroutine("magnetDelay");
 		}
-		if(cold.gameObject.name == "camNormalTrigger")
+		if(other.gameObject.name == "camNormalTrigger")
 		{
 			StartCoroutine(getCameraDown());
 		}
 		
 		
-		if(cold.tag == "Key")
+		if(other.tag == "Key")
 		{
 			 PlayerPrefs.SetInt(GameEnums.Keys,PlayerPrefs.GetInt(GameEnums.Keys)+1);
 		}
 		
-		if(cold.tag == "SlideObstacle" && !anim.GetBool("Roll"))
+		if(other.tag == "SlideObstacle" && !anim.GetBool("Roll"))
 		{
 			Fall();
 		}
 		
-		if(cold.tag == "startPoint")
+		if(other.tag == "startPoint")
 		{
 			playerRestore = transform.position;
 			playerRestore2 = myplayer.transform.position;
@@ -730,9 +730,9 @@ public class PlyerMStright : MonoBehaviour {
 	
 	
 	
-	void OnCollisionEnter(Collision cols)
+	void OnCollisionEnter(Collision collision)
 	{
-		if(cols.gameObject.name == "Box005" && !boosterEnabled)
+		if(collision.gameObject.name == "Box005" && !boosterEnabled)
 		{
 		 	audio.clip = fallClip;
 			audio.Play();

@@ -46,8 +46,8 @@ public class SmoothFollowCs : MonoBehaviour
 	Vector3 requiredAngle;
 	Vector3 wantedPosition;
 	public bool horseDead = false;
-	bool tempBool;
-	float tempTval;
+	bool airHeightTaken;
+	float airHeight;
 	/// <summary>
 	/// When true, changeCamPosition2 picks the follow offset instead of changeCamPosition.
 	/// </summary>
@@ -105,7 +105,7 @@ public class SmoothFollowCs : MonoBehaviour
 	{
 		myDirectionLight.transform.rotation = Quaternion.Euler(50f,330f,0f);
 	}
-	void testingCamPosFun(Vector2 position)
+	void changePositionFun(Vector2 position)
 	{
 		// The side-view button only reacts while the horse is alive; the top-view button below has
 		// no such check.
@@ -174,7 +174,7 @@ public class SmoothFollowCs : MonoBehaviour
 		camPosZ = 4.5f;
 		if (Input.GetMouseButtonDown (0)) 
 		{
-			testingCamPosFun(Input.mousePosition);
+			changePositionFun(Input.mousePosition);
 		}
 		// Looks up the object named AJ whenever target is unset, including after the old target is
 		// destroyed.
@@ -222,19 +222,19 @@ public class SmoothFollowCs : MonoBehaviour
 
 				if(PlyerMStright.playerStraight.isGround)
 				{
-					requiredPos = Vector3.Lerp(transform.position,new Vector3(camPosX, tempTval, wantedPosition.z - camPosZ), Time.deltaTime * damping * 4f);
+					requiredPos = Vector3.Lerp(transform.position,new Vector3(camPosX, airHeight, wantedPosition.z - camPosZ), Time.deltaTime * damping * 4f);
 				}
 				else
 				{
 					// The airborne height is taken once, 0.5 below the camera, on the first frame
-					// off the ground; tempBool is not reset here, so later jumps keep that first
-					// value.
-					if(tempBool==false)
+					// off the ground; airHeightTaken is not reset here, so later jumps keep that
+					// first value.
+					if(airHeightTaken==false)
 					{
-						tempTval = transform.position.y - 0.5f;
-						tempBool = true;
+						airHeight = transform.position.y - 0.5f;
+						airHeightTaken = true;
 					}
-					requiredPos = Vector3.Lerp(transform.position, new Vector3(camPosX,tempTval ,wantedPosition.z-camPosZ), Time.deltaTime * damping * 4f);
+					requiredPos = Vector3.Lerp(transform.position, new Vector3(camPosX,airHeight ,wantedPosition.z-camPosZ), Time.deltaTime * damping * 4f);
 				}
 
 				// The score comes from camera z alone: z = -1178 gives 0 and each 25 units adds 1,

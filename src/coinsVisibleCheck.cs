@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class coinsVisibleCheck : MonoBehaviour {
 	GameObject coinSet;
-	float PlayerXpos;
+	float behindPlayerZ;
 	int tempNum;
 	bool temp;
 	// Use this for initialization
@@ -20,8 +20,8 @@ public class coinsVisibleCheck : MonoBehaviour {
 	{
 		if(LoopTrackCs.looptrackCs.Player)
 		{
-			PlayerXpos = (LoopTrackCs.looptrackCs.Player.transform.position.z)-150;
-			if(PlayerXpos > this.transform.position.z)
+			behindPlayerZ = (LoopTrackCs.looptrackCs.Player.transform.position.z)-150;
+			if(behindPlayerZ > this.transform.position.z)
 			{
 				tempNum = Random.Range(0,2);
 				if(tempNum==1)

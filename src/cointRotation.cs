@@ -42,9 +42,9 @@ public class cointRotation : MonoBehaviour {
 	{
 
 	}
-	void OnTriggerEnter(Collider cold)
+	void OnTriggerEnter(Collider other)
 	{
-		if(cold.tag =="Player")
+		if(other.tag =="Player")
 		{	
 			print("mmmmmmmmmmmmmmmmmmmm");
 			this.transform.localPosition = oldPos;

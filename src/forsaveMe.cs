@@ -1,19 +1,19 @@
 /*
- * Counts hidude down on screen from 100 to 0: the first step comes after 10 frames, then one every
+ * Counts countDown on screen from 100 to 0: the first step comes after 10 frames, then one every
  * 2 frames, reaching 0 after 208 frames, so timing follows frame rate.
  */
 using UnityEngine;
 
 public class forsaveMe : MonoBehaviour {
 	public GUIText decrease;
-	public static int hidude;
+	public static int countDown;
 	int stopTimer;
 	// Use this for initialization
 	void Start () 
 	{
 		decrease.fontSize = Screen.width/30;
 		stopTimer = 10;
-		hidude = 100;
+		countDown = 100;
 	}
 	
 	// Update is called once per frame
@@ -24,11 +24,11 @@ public class forsaveMe : MonoBehaviour {
 			stopTimer--;
 			if(stopTimer==0)
 			{
-				if(hidude>0 && stopTimer==0)
+				if(countDown>0 && stopTimer==0)
 				{
-					hidude--;
-					print("hidede : "+hidude);
-					decrease.text = hidude.ToString();
+					countDown--;
+					print("hidede : "+countDown);
+					decrease.text = countDown.ToString();
 				}
 				stopTimer = 2;
 			}

@@ -35,7 +35,7 @@ public class levelFail : MonoBehaviour
     /// Guards the one-time save in OnGUI; without it, coins would be added to PlayerPrefs again on
     /// every GUI event while the run stays stopped.
     /// </summary>
-    bool tempBool;
+    bool runSaved;
     void Start()
     {
         highTxt = GameObject.Find("bestTxt").guiText;
@@ -101,7 +101,7 @@ public class levelFail : MonoBehaviour
         textStyle.fontSize = Screen.width / 18;
         textStyle2.fontSize =Screen.width / 20;
        
-        if (PlyerMStright.playerStraight.StopRun && !tempBool)
+        if (PlyerMStright.playerStraight.StopRun && !runSaved)
         {
            
             TotalCoins = PlayerPrefs.GetInt(GameEnums.Coins) + Gui_PlayArea.gui.Coins;
@@ -118,7 +118,7 @@ public class levelFail : MonoBehaviour
             {
                 BestDistance = TotalDistancePrev;
             }
-            tempBool = true;
+            runSaved = true;
         }
 
     }

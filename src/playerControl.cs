@@ -66,9 +66,9 @@ public class playerControl : MonoBehaviour
         }
     }
 
-    void OnTriggerEnter(Collider colid)
+    void OnTriggerEnter(Collider other)
     {
-        if (colid.tag == string.Empty)
+        if (other.tag == string.Empty)
         {
           
         }

@@ -11,7 +11,7 @@ public class store_tween : MonoBehaviour {
 
     GUITexture touch;
     Vector2 currentPos;
-    float YY;
+    float dragY;
     public GameObject TargetObject;
 
     RaycastHit hit = new RaycastHit();
@@ -77,21 +77,21 @@ public class store_tween : MonoBehaviour {
 
         if (Input.GetMouseButton(0) && touch.HitTest(Input.mousePosition))
         {
-            // Only the sign of YY matters, since the step is a fixed 0.25 per frame; e.g. dragging
+            // Only the sign of dragY matters, since the step is a fixed 0.25 per frame; e.g. dragging
             // up 300 px or 3 px both raise the panel 15 units a second at 60 fps.
-            YY = (Input.mousePosition.y - currentPos.y);
-            if (YY > 0)
+            dragY = (Input.mousePosition.y - currentPos.y);
+            if (dragY > 0)
             {
                 if (TargetObject.gameObject.transform.position.y < 6.5f)
                 {
                     TargetObject.gameObject.transform.position = new Vector3(TargetObject.gameObject.transform.position.x, TargetObject.gameObject.transform.position.y + (.25f), TargetObject.gameObject.transform.position.z);
                 }
             }
-            if (YY < 0)
+            if (dragY < 0)
             {
                 if (TargetObject.gameObject.transform.position.y >-6.5f)
                 {
-                    print(TargetObject.gameObject.transform.position.y +"  ::  " +YY);
+                    print(TargetObject.gameObject.transform.position.y +"  ::  " +dragY);
 
                     TargetObject.gameObject.transform.position = new Vector3(TargetObject.gameObject.transform.position.x, TargetObject.gameObject.transform.position.y - (.25f), TargetObject.gameObject.transform.position.z);
                     

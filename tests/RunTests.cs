@@ -405,7 +405,7 @@ public class RunTests : GameTest
 		Frames(1);
 		Assert.Equal("0", count.text);
 		Frames(10);
-		Assert.Equal(0, forsaveMe.hidude);
+		Assert.Equal(0, forsaveMe.countDown);
 		NoScriptErrors();
 	}
 }
