@@ -6,7 +6,6 @@ public class HorseSelectionTween : MonoBehaviour {
 	//Scaling for different resolution
 	static float customWidth = 1280;
 	static float customHeight =800;
-	static Rect returnRect;
 	public GameObject horse1,horse2,horse3,horse4,horse5,horse6;
 	
 	public static int horseIndex;
@@ -21,8 +20,7 @@ public class HorseSelectionTween : MonoBehaviour {
 		y = y * (Screen.height/customHeight);
 		width = width * (Screen.width/customWidth);
 		height = height * (Screen.height/customHeight);
-		returnRect = new Rect(x,y,width,height);
-		return returnRect;
+		return new Rect(x,y,width,height);
 	}
 	
 	GUITexture background,Horse1GUI, Horse2GUI, Horse3GUI, Horse4GUI, Horse5GUI, Horse6GUI ,next, previous, selectHorseBoard, SelectionHome,Selectionplay, SelectionStore, SettingsHome, SettingsBoard, settingTitle, soundOn, MenuMoreGamesSett, StoreHome, StoreBoard, StoreTitle, MenuMoreGamesStore, BuyNoAds, BuyHorses;
@@ -98,19 +96,19 @@ public class HorseSelectionTween : MonoBehaviour {
 		horseIndex = 1;
 		
 		Menuplay = GameObject.Find("Menuplay").guiTexture;
-		Menuplay.pixelInset = scaledRect(0, 0, Menuplay.gameObject.guiTexture.pixelInset.width, Menuplay.gameObject.guiTexture.pixelInset.height);
+		Menuplay.pixelInset = scaledRect(0, 0, Menuplay.pixelInset.width, Menuplay.pixelInset.height);
 
 		
 		MenuMoreGames = GameObject.Find("MenuMoreGames").guiTexture;
-		MenuMoreGames.pixelInset = scaledRect(0, 0, MenuMoreGames.gameObject.guiTexture.pixelInset.width, MenuMoreGames.gameObject.guiTexture.pixelInset.height);
+		MenuMoreGames.pixelInset = scaledRect(0, 0, MenuMoreGames.pixelInset.width, MenuMoreGames.pixelInset.height);
 
 		
 		GameTitle = GameObject.Find("GameTitle").guiTexture;
-		GameTitle.pixelInset = scaledRect(0, 0, GameTitle.gameObject.guiTexture.pixelInset.width, GameTitle.gameObject.guiTexture.pixelInset.height);
+		GameTitle.pixelInset = scaledRect(0, 0, GameTitle.pixelInset.width, GameTitle.pixelInset.height);
 
 		
 		MainBG = GameObject.Find("MainBG").guiTexture;
-		MainBG.pixelInset = scaledRect(0, 0, MainBG.gameObject.guiTexture.pixelInset.width, MainBG.gameObject.guiTexture.pixelInset.height);
+		MainBG.pixelInset = scaledRect(0, 0, MainBG.pixelInset.width, MainBG.pixelInset.height);
 
 		
 		menuTweenINFirst();

@@ -92,63 +92,63 @@ public class LoopTrackCs : MonoBehaviour {
 		}
 
 		TryAgainReset = GameObject.Find ("TryAgainReset").guiTexture;
-		TryAgainReset.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, TryAgainReset.gameObject.guiTexture.pixelInset.width, TryAgainReset.gameObject.guiTexture.pixelInset.height);
+		TryAgainReset.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, TryAgainReset.pixelInset.width, TryAgainReset.pixelInset.height);
 		
 		share = GameObject.Find ("shareOnFb").guiTexture;
-		share.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, share.gameObject.guiTexture.pixelInset.width, share.gameObject.guiTexture.pixelInset.height);
+		share.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, share.pixelInset.width, share.pixelInset.height);
 		
 		tryaAgainBoard = GameObject.Find ("tryaAgainBoard").guiTexture;
-		tryaAgainBoard.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, tryaAgainBoard.gameObject.guiTexture.pixelInset.width, tryaAgainBoard.gameObject.guiTexture.pixelInset.height);
+		tryaAgainBoard.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, tryaAgainBoard.pixelInset.width, tryaAgainBoard.pixelInset.height);
 
 		TryAgainMore = GameObject.Find ("TryAgainMore").guiTexture;
-		TryAgainMore.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, TryAgainMore.gameObject.guiTexture.pixelInset.width, TryAgainMore.gameObject.guiTexture.pixelInset.height);
+		TryAgainMore.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, TryAgainMore.pixelInset.width, TryAgainMore.pixelInset.height);
 
 		TryAgainHome = GameObject.Find ("TryAgainHome").guiTexture;
-		TryAgainHome.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, TryAgainHome.gameObject.guiTexture.pixelInset.width, TryAgainHome.gameObject.guiTexture.pixelInset.height);
+		TryAgainHome.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, TryAgainHome.pixelInset.width, TryAgainHome.pixelInset.height);
 		
 		BestDistance = GameObject.Find ("BestDistance").guiTexture;
-		BestDistance.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, BestDistance.gameObject.guiTexture.pixelInset.width, BestDistance.gameObject.guiTexture.pixelInset.height);
+		BestDistance.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, BestDistance.pixelInset.width, BestDistance.pixelInset.height);
 		
 		Distance = GameObject.Find ("Distance").guiTexture;
-		Distance.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, Distance.gameObject.guiTexture.pixelInset.width, Distance.gameObject.guiTexture.pixelInset.height);
+		Distance.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, Distance.pixelInset.width, Distance.pixelInset.height);
 		
 		Coins = GameObject.Find ("Coins").guiTexture;
-		Coins.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, Coins.gameObject.guiTexture.pixelInset.width, Coins.gameObject.guiTexture.pixelInset.height);
+		Coins.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, Coins.pixelInset.width, Coins.pixelInset.height);
 		
 		pauseReset = GameObject.Find ("pauseReset").guiTexture;
-		pauseReset.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, pauseReset.gameObject.guiTexture.pixelInset.width, pauseReset.gameObject.guiTexture.pixelInset.height);
+		pauseReset.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, pauseReset.pixelInset.width, pauseReset.pixelInset.height);
 		
 		pauseBoard = GameObject.Find ("pauseBoard").guiTexture;
-		pauseBoard.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, pauseBoard.gameObject.guiTexture.pixelInset.width, pauseBoard.gameObject.guiTexture.pixelInset.height);
+		pauseBoard.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, pauseBoard.pixelInset.width, pauseBoard.pixelInset.height);
 
 		pauseMore = GameObject.Find ("pauseMore").guiTexture;
-		pauseMore.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, pauseMore.gameObject.guiTexture.pixelInset.width, pauseMore.gameObject.guiTexture.pixelInset.height);
+		pauseMore.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, pauseMore.pixelInset.width, pauseMore.pixelInset.height);
 		
 		pauseHome = GameObject.Find ("pauseHome").guiTexture;
-		pauseHome.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, pauseHome.gameObject.guiTexture.pixelInset.width, pauseHome.gameObject.guiTexture.pixelInset.height);
+		pauseHome.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, pauseHome.pixelInset.width, pauseHome.pixelInset.height);
 		
 		pauseButton = GameObject.Find ("pauseButton").guiTexture;
-		pauseButton.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, pauseButton.gameObject.guiTexture.pixelInset.width, pauseButton.gameObject.guiTexture.pixelInset.height);
+		pauseButton.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, pauseButton.pixelInset.width, pauseButton.pixelInset.height);
 		
 		saveMePlay = GameObject.Find ("saveMePlay").guiTexture;
-		saveMePlay.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, saveMePlay.gameObject.guiTexture.pixelInset.width, saveMePlay.gameObject.guiTexture.pixelInset.height);
+		saveMePlay.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, saveMePlay.pixelInset.width, saveMePlay.pixelInset.height);
 
 		coinsTexture = GameObject.Find ("coinsTexture").guiTexture;
-		buttoncalculations (coinsTexture.gameObject.guiTexture.pixelInset.width, coinsTexture.gameObject.guiTexture.pixelInset.height, 1280, 480);
+		buttoncalculations (coinsTexture.pixelInset.width, coinsTexture.pixelInset.height, 1280, 480);
 		coinsTexture.pixelInset = new Rect (0f, 0f,Screen.width/ydashval,Screen.width/zval);
 
 		distanceTexture = GameObject.Find ("distanceTexture").guiTexture;
-		buttoncalculations (distanceTexture.gameObject.guiTexture.pixelInset.width, distanceTexture.gameObject.guiTexture.pixelInset.height, 1280, 480);
+		buttoncalculations (distanceTexture.pixelInset.width, distanceTexture.pixelInset.height, 1280, 480);
 		distanceTexture.pixelInset = new Rect (0f, 0f, Screen.width/ydashval, Screen.width/zval);
 
 		saveMeBoard = GameObject.Find ("saveMeBoard").guiTexture;
-		saveMeBoard.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, saveMeBoard.gameObject.guiTexture.pixelInset.width, saveMeBoard.gameObject.guiTexture.pixelInset.height);
+		saveMeBoard.pixelInset = HorseSelectionTween.scaledRect (0f, 0f, saveMeBoard.pixelInset.width, saveMeBoard.pixelInset.height);
 		mee = this;
 		snowFall.SetActive(false);
 			coinPos = new int[3] {10, 0, -10};
 		help1.pixelInset = new Rect (0f, 0f, (Screen.width / 4.2f), (Screen.width / 3));
 		help2.pixelInset = new Rect (0f, 0f, (Screen.width / 3), (Screen.width / 4.2f));
-		help3.pixelInset = new Rect (0f, 0f, (Screen.width / 3), (Screen.width / 4.2f));;
+		help3.pixelInset = new Rect (0f, 0f, (Screen.width / 3), (Screen.width / 4.2f));
 				
 		ChartoLoad = characterSelTween.charSelected;
 
@@ -397,7 +397,7 @@ public class LoopTrackCs : MonoBehaviour {
 
 			if (TryAgainMore.GetScreenRect ().Contains (position) && TryAgainGUI.gameObject.activeInHierarchy) {
 				print ("Try Again More games");
-				if ((bool)OBMENOAdsManager.Instance) {
+				if (OBMENOAdsManager.Instance) {
 					OBMENOAdsManager.Instance.ShowMoreGames ();
 				}
 			}
@@ -438,7 +438,7 @@ public class LoopTrackCs : MonoBehaviour {
 				print ("pauseButton Button");
 			}
 			if (pauseMore.GetScreenRect().Contains(position) && pauseGUI.gameObject.activeInHierarchy){
-				if ((bool)OBMENOAdsManager.Instance) {
+				if (OBMENOAdsManager.Instance) {
 					OBMENOAdsManager.Instance.ShowMoreGames ();
 				}
 				print ("Pause MenuMoreGames");
@@ -446,7 +446,7 @@ public class LoopTrackCs : MonoBehaviour {
 			}
 			if (share.GetScreenRect ().Contains (position) && !pauseGUI.gameObject.activeInHierarchy) {
 				
-				if ((bool)OBMENOAdsManager.Instance) {
+				if (OBMENOAdsManager.Instance) {
 					OBMENOAdsManager.Instance.Share ();
 				}
 				print ("shareOnFb Button");

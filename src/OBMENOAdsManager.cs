@@ -28,7 +28,7 @@ public class OBMENOAdsManager : OBMENOReadXML
 			{
 				// Found in the scene on first access and cached; while none exists the getter
 				// returns null and searches again on each access.
-				_instance = GameObject.FindObjectOfType<OBMENOAdsManager>() as OBMENOAdsManager;
+				_instance = GameObject.FindObjectOfType<OBMENOAdsManager>();
 			}
 			return _instance;
 		}

@@ -168,8 +168,8 @@ public class PlyerMStright : MonoBehaviour {
 		playerStraight = this;
 		
 		
-		tapDistance = (int)Screen.width/20;
-		minimumDrag = (int)Screen.width/30;
+		tapDistance = Screen.width/20;
+		minimumDrag = Screen.width/30;
 		
 		waterPartcls = LoopTrackCs.looptrackCs.waterDrops;
 		

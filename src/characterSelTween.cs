@@ -55,7 +55,7 @@ public class characterSelTween : MonoBehaviour
 		speed = 5.0f;
 		playTexture = Resources.Load("PlayButton") as Texture2D; 
 		buyTexture = Resources.Load("BuyButton") as Texture2D;
-		playOrBuy = GameObject.Find("playOrBuys").gameObject;
+		playOrBuy = GameObject.Find("playOrBuys");
 		playOrBuy.transform.renderer.material.mainTexture = buyTexture;
 		TotalCoins = GameObject.Find("TotalCoins").guiText;
 		TotalCoins.fontSize =Screen.width/18;
@@ -315,7 +315,7 @@ public class characterSelTween : MonoBehaviour
 	}
 	void MovementControl(Vector2 position)
 	{
-		if ((home.GetScreenRect().Contains(position)))
+		if (home.GetScreenRect().Contains(position))
 		{
 			Application.LoadLevel("Menu");
 			print("home");

@@ -7,8 +7,6 @@ using UnityEngine;
 public class coinsVisibleCheck : MonoBehaviour {
 	GameObject coinSet;
 	float behindPlayerZ;
-	int tempNum;
-	bool temp;
 	// Use this for initialization
 	void Start () 
 	{
@@ -23,8 +21,7 @@ public class coinsVisibleCheck : MonoBehaviour {
 			behindPlayerZ = (LoopTrackCs.looptrackCs.Player.transform.position.z)-150;
 			if(behindPlayerZ > this.transform.position.z)
 			{
-				tempNum = Random.Range(0,2);
-				if(tempNum==1)
+				if(Random.Range(0,2)==1)
 				{
 					restoreCoins();
 				}

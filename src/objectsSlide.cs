@@ -27,12 +27,12 @@ public class objectsSlide : MonoBehaviour
             if (Input.GetMouseButtonDown(0))
             {
 
-                pos1 = (Vector2)Input.mousePosition;
+                pos1 = Input.mousePosition;
 
             }
             if (Input.GetMouseButton(0))
             {
-                pos2 = (Vector2)Input.mousePosition;
+                pos2 = Input.mousePosition;
 
                 // A positive diff means the pointer moved left, so the panel moves left; e.g. a
                 // 200 px drag sets a target 1 unit away.
@@ -67,7 +67,7 @@ public class objectsSlide : MonoBehaviour
             if (Input.GetMouseButtonUp(0))
             {
 
-                pos2 = (Vector2)Input.mousePosition;
+                pos2 = Input.mousePosition;
 
                 diff = pos1.x - pos2.x;
 

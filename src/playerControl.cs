@@ -75,11 +75,7 @@ public class playerControl : MonoBehaviour
     }
 	void OnGUI()
 	{
-		Vector3 accX = Input.acceleration;
-
-		string text=accX.x.ToString();
-
-		GUI.Label (new Rect (0, 0, 100, 100), "AccX: "+ text);
+		GUI.Label (new Rect (0, 0, 100, 100), "AccX: "+ Input.acceleration.x);
 
 
 		if (isTiltMode) {
@@ -113,7 +109,6 @@ public class playerControl : MonoBehaviour
     /// <param name="rig"></param>
     void ClampObjectIntoView(Rigidbody rig)
     {
-        Vector3 newVioInmovePos = rig.position;
         // Converts the viewport's left and right edges to world x at the body's depth, then keeps
         // the body one offset inside them.
         float clampMin = Camera.main.ViewportToWorldPoint(new Vector3(0,
@@ -121,14 +116,14 @@ public class playerControl : MonoBehaviour
         float clampMax = Camera.main.ViewportToWorldPoint(new Vector3(1,
                           0, rig.position.z - Camera.main.transform.position.z)).x;
 
-        if (newVioInmovePos.x < clampMin + clampBorderOffset)
+        if (rig.position.x < clampMin + clampBorderOffset)
         {
             rig.velocity = new Vector3(0, rig.velocity.y, rig.velocity.z);
 
             rig.position = new Vector3(clampMin + clampBorderOffset, rig.position.y, rig.position.z);
             
         }
-        else if (newVioInmovePos.x > clampMax - clampBorderOffset)
+        else if (rig.position.x > clampMax - clampBorderOffset)
         {
             rig.velocity = new Vector3(0, rig.velocity.y, rig.velocity.z);
 

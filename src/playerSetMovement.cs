@@ -174,8 +174,7 @@ public class playerSetMovement : MonoBehaviour
     }
     void LateUpdate()
     {
-        Vector3 temp=  this.transform.TransformDirection(Vector3.up);
-        transform.RotateAround(center.position, temp, -1 * Time.deltaTime);
+        transform.RotateAround(center.position, this.transform.TransformDirection(Vector3.up), -1 * Time.deltaTime);
     }
 
 }

@@ -38,9 +38,8 @@ public class store_tween : MonoBehaviour {
         if (Input.GetMouseButtonDown(0))
         {
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-            Ray touchRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 
-            if (Physics.Raycast(touchRay, out hit))
+            if (Physics.Raycast(ray, out hit))
             {
                 if (hit.transform.name.Equals("Home"))
                 {
