@@ -186,7 +186,7 @@ public class LoopTrackCs : MonoBehaviour {
 		}
 		once = true;
 		RandomTrackChangeCount = Random.Range (3, 5);
-		randomTheme = Random.Range (0, 5);
+		randomTheme = Random.Range (0, totalTracks);
 		restOfThemes (track1.themes);
 		restOfThemes (track2.themes);
 

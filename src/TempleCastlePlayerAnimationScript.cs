@@ -7,7 +7,7 @@ using UnityEngine;
 
 // -----------------------------------------------
 /// <summary>
-/// PlayerYetisGame Animation Controller
+/// Player Animation Controller
 /// </summary>
 // ----------------------------------------------
 public class TempleCastlePlayerAnimationScript : MonoBehaviour {

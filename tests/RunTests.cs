@@ -1,4 +1,4 @@
-// The run (jobs 14 to 22): the Game scene played through the engine's host side.
+// The run: the Game scene played through the engine's host side.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
