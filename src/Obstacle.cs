@@ -23,7 +23,7 @@ public class Obstacle : MonoBehaviour {
 		{
 			behindPlayerZ=player.transform.position.z-100;
 			
-			if((behindPlayerZ>transform.position.z))
+			if(behindPlayerZ>transform.position.z)
 			{
 				RandomX = Random.Range(0, 3);
 				
